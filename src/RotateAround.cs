@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RotateAround : MonoBehaviour {
+	private Vector3 point;
+	
+	public float Speed = 2f;
+
+	private void Awake()
+	{
+		point = Vector3.zero;
+		point.y = gameObject.transform.position.y;
+	}
+
+	private void Update () {
+		gameObject.transform.RotateAround(point, new Vector3(0.0f, 1.0f, 0.0f), Speed * Time.deltaTime);
+	}	
+}

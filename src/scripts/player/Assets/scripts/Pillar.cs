@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Pillar : MonoBehaviour {
+
+	private void Start () {
+		
+	}
+	private void Update () {
+		
+	}
+}

@@ -38,6 +38,9 @@ public class OPbase : MonoBehaviour {
 		//naming
 		string tmpName = CheckName();
 		
+		//disable sample
+		Sample.SetActive(false);
+		
 		//spawn, create etc.
 		if(!RecallBaseOnTime && !RecallBaseOnDistance) {
 			for(int i = 0; i < Number; i++) {
@@ -104,9 +107,6 @@ public class OPbase : MonoBehaviour {
 		else {
 			_GS = new OPbaseGetDefaultRigOff(this);
 		}
-		
-		//disable sample
-		Sample.SetActive(false);
 	}
 	
 	//exported functions

@@ -60,7 +60,7 @@ public class GameTests {
 
 	[Fact]
 	public void KruskalGrowsAWallAFrameAndSinksAPerfectMaze() {
-		Manager manager = Start(5);
+		Manager manager = Start(6);
 		MazeGenerator generator = manager.GetComponent<MazeGenerator>();
 		Engine.Step(1);
 		Assert.True(generator.IsGenerating());

@@ -66,6 +66,7 @@ public class GameTests {
 		Assert.True(generator.IsGenerating());
 		Assert.Equal(3, Engine.Objects.Count(o => o.GetComponent<HeightDecreaser>() != null));
 		Settle(generator);
+		Assert.DoesNotContain(Engine.Objects, o => o.GetComponent<HeightDecreaser>() != null);
 		AssertPerfectMaze(generator, manager.PillarHeight);
 	}
 

@@ -59,8 +59,9 @@ namespace UnityEngine {
 		private static void Touch() {
 			List<Collider> colliders = new List<Collider>();
 			foreach(GameObject o in Objects) {
-				if(o.activeSelf && o.GetComponent<Collider>() != null) {
-					colliders.Add(o.GetComponent<Collider>());
+				Collider collider = o.GetComponent<Collider>();
+				if(o.activeSelf && collider != null) {
+					colliders.Add(collider);
 				}
 			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();

@@ -6,12 +6,20 @@ using System.Linq;
 using UnityEngine;
 
 public static class Game {
-	//the scene, not started yet; made in an order that works for Awake, as a Unity project sets its script execution order
+	//the scene, not started yet; Unity sets no order for Awake, and here the manager's comes first
 	public static Manager Build() {
 		Engine.Reset();
 
 		GameObject pillar = new GameObject("pillar");
 		pillar.AddComponent<Pillar>();
+
+		//the pool holds the largest level: MazeGenerator caps the grid by it
+		GameObject manager = new GameObject("manager");
+		Manager scriptManager = manager.AddComponent<Manager>();
+		OPbase pool = manager.AddComponent<OPbase>();
+		pool.Sample = pillar;
+		pool.Number = (75 + 4) * (75 + 4);
+		manager.AddComponent<MazeGenerator>().PoolPillars = pool;
 
 		GameObject camera = new GameObject("camera");
 		camera.transform.position = new Vector3(0f, 30f, -40f);
@@ -33,13 +41,7 @@ public static class Game {
 		faro.AddComponent<FaroBillboard>().Target = exit.transform;
 		scriptExit.Faro = faro;
 
-		//the pool holds the largest level: MazeGenerator caps the grid by it
-		GameObject manager = new GameObject("manager");
-		OPbase pool = manager.AddComponent<OPbase>();
-		pool.Sample = pillar;
-		pool.Number = (75 + 4) * (75 + 4);
-		manager.AddComponent<MazeGenerator>().PoolPillars = pool;
-		return manager.AddComponent<Manager>();
+		return scriptManager;
 	}
 	//any object of the scene, active or not
 	public static GameObject Named(string name) {

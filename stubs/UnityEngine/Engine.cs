@@ -18,12 +18,13 @@ namespace UnityEngine {
 			Quitted = false;
 			Input.Release();
 		}
-		//Awake for the active objects, in the order they were made
+		//Awake for the active objects, in the order they were made, then Start before the first frame
 		public static void Start() {
 			started = true;
 			foreach(GameObject o in Objects.ToArray()) {
 				o.Wake();
 			}
+			Call("Start");
 		}
 		public static void Step(int frames) {
 			for(int i = 0; i < frames && !Quitted; i++) {

@@ -15,7 +15,7 @@ public class Manager : MonoBehaviour {
 	public int Size = 50;
 	public float PillarHeight = 2f;
 
-	private void Awake() {
+	private void Start() {
 		
 		Screen.showCursor = false;
 		

@@ -12,6 +12,6 @@ public class RotateAround : MonoBehaviour {
 	}
 
 	private void Update () {
-		gameObject.transform.RotateAround(point, new Vector3(0.0f, 1.0f, 0.0f), Speed * Time.deltaTime);
+		gameObject.transform.RotateAround(point, Vector3.up, Speed * Time.deltaTime);
 	}	
 }

@@ -38,8 +38,8 @@ public class OPobjectEnterDistance : OPobjectEnter{
 	
 	public override void Enter () {
 		
-		OPdestroyDefaultDistance go = script.GetComponent<OPdestroyDefaultDistance>();
-		go.TraveledDistance = 0f;
-		go.oldPos = go.newPos = script.transform.position;
+		OPdestroyDefaultDistance scriptDistance = script.GetComponent<OPdestroyDefaultDistance>();
+		scriptDistance.TraveledDistance = 0f;
+		scriptDistance.oldPos = scriptDistance.newPos = script.transform.position;
 	}
 }
